@@ -596,9 +596,8 @@ namespace LunarDestroyer
 		private void mnuZotrvacnost_Click(object sender, System.EventArgs e)
 		{
 			mnuZotrvacnost.Checked=!mnuZotrvacnost.Checked;
-			// Only Hrac1's setting is updated here; Hrac2 keeps the value it was created with
-			// until the next new game.
 			if (Hrac1!=null) Hrac1.NabojZotr=mnuZotrvacnost.Checked;
+			if (Hrac2!=null) Hrac2.NabojZotr=mnuZotrvacnost.Checked;
 		}
 
 		private void mnuPauza_Click(object sender, System.EventArgs e)
@@ -610,11 +609,10 @@ namespace LunarDestroyer
 
 		private void mnuPom_Click(object sender, System.EventArgs e)
 		{
-			// The timer is not restarted after help closes; the game stays stopped until pause is
-			// toggled or a new game is started.
 			Ltimer.Stop();
 			Help pom=new Help();
 			pom.ShowDialog(this);
+			Ltimer.Start();
 		}
 
 	}

@@ -66,8 +66,8 @@ namespace LunarDestroyer
 			{
 				get
 				{
-					// Uses stvorec, not pPozicia; this code never sets stvorec, so the centre
-					// follows whatever last wrote that rectangle.
+					// Uses stvorec, not pPozicia; Pohyb sets stvorec, and Kresli moves it around
+					// the origin.
 					return new Point (stvorec.X + (stvorec.Width / 2), stvorec.Y + (stvorec.Height / 2) );
 				}
 			}
@@ -201,6 +201,14 @@ namespace LunarDestroyer
 					if (dRychlost > iMaxRychl) dRychlost = iMaxRychl;
 				}
 				bAkceleruje = true;
+			}
+
+			public	void Pohyb ()
+			{  // posunie lod o rychlost v smere letu fSmer
+				pPozicia.X = pPozicia.X + (int)(dRychlost * Math.Sin (Math.PI * fSmer / 180));
+				pPozicia.Y = pPozicia.Y - (int)(dRychlost * Math.Cos (Math.PI * fSmer / 180));
+				// vyzualny stvorec lode na novej pozicii
+				stvorec = new Rectangle (pPozicia.X, pPozicia.Y, imgLod.Width, imgLod.Height);
 			}
 
 			public	Rectangle GetBounds ()
