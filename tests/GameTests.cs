@@ -117,7 +117,7 @@ namespace LunarDestroyer.Tests
 					typeof(LForm).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 				}
 				catch (Exception e) { chyba = e; }
-			});
+			}) { IsBackground = true };
 			vlakno.Start();
 			Assert.True(vlakno.Join(30000));
 			Assert.Null(chyba);
