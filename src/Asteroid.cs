@@ -16,6 +16,7 @@ namespace LunarDestroyer
 		public Point pPozicia = new Point();
 		private Bitmap imgAsteroid = null;
 		private Bitmap imgExplozia = null;
+		private Bitmap imgKolizia = null;
 		private bool bKolStop = false;
 		private int iExplSekv = 0;
 		/// <summary>
@@ -68,7 +69,9 @@ namespace LunarDestroyer
 		// animacia explozie
 		{
 			Rectangle rectAst = new Rectangle (pPozicia.X, pPozicia.Y, iPriemer, iPriemer);
-			// Loads a file per frame; frame N reads "vybuch" + N + ".gif".
+			// Loads a file per frame; frame N reads "vybuch" + N + ".gif". The previous frame is
+			// released first.
+			if (imgExplozia != null) imgExplozia.Dispose();
 			imgExplozia = (Bitmap) Image.FromFile (sAstVybuchPreffix + iExplSekv + ".gif");
 			imgExplozia.MakeTransparent (Color.Black);
 			// teraz diery transparentne budu pre tento obrazok
@@ -184,14 +187,15 @@ namespace LunarDestroyer
 		#region vrati bitmapu asteroidu pre x-kolizny test
 		
 		/// <summary>
-		/// Each get allocates a new scaled bitmap; Stred also calls this.
+		/// The scaled bitmap is made on the first get and kept; Stred also calls this.
 		/// </summary>
 		public Bitmap AsteroidImg
 		{
 			// vratim obrazok v aktualnej velkosti
 			get
 			{
-				return new Bitmap (imgAsteroid, iPriemer, iPriemer);
+				if (imgKolizia == null) imgKolizia = new Bitmap (imgAsteroid, iPriemer, iPriemer);
+				return imgKolizia;
 			}
 		}
 		

@@ -387,7 +387,7 @@ namespace LunarDestroyer
 		private void KolizieAstNaboje(Naboj[] Naboje, Asteroid A, ref int skore)
 		{
 			foreach(Naboj S in Naboje)
-				if(S!=null && S.Aktivny==true)
+				if(S!=null && S.Aktivny==true && A.Exploduje==false)
 					if(KolizieAstNab(S,A)) skore++;
 		}
 
@@ -428,7 +428,7 @@ namespace LunarDestroyer
 						// Kolizie striel s asterodoma
 						KolizieAstNaboje(Lod1.Naboje,A,ref Skore1);
 					}
-					if(Lod2!=null && Lod2.IsActive==true)
+					if(Lod2!=null && Lod2.IsActive==true && A.Exploduje==false)
 					{
 						// Kolizie Lodi
 						KolizieAstLod(A,Lod2);
@@ -484,7 +484,8 @@ namespace LunarDestroyer
 				// The title scrolls up from the bottom edge; NadpisPos grows by 5 on each repaint
 				// until it passes half the form height.
 				Point pNad=new Point(ClientRectangle.Width/2-sNad.Length*15,ClientRectangle.Height-NadpisPos);
-				e.Graphics.DrawString(sNad,new Font("Verdana",36),new SolidBrush(Color.Azure),pNad);
+				using (Font pismo=new Font("Verdana",36))
+					e.Graphics.DrawString(sNad,pismo,Brushes.Azure,pNad);
 
 				//Vycenruj pozdrav
 				if (NadpisPos<=Height/2) NadpisPos+=5; 
@@ -498,11 +499,10 @@ namespace LunarDestroyer
 				//Nakresli asteroidy
 				for(int i=0;i<AsteroidList.Count;i++){
 					// Asteroids that are no longer active are dropped as the list is drawn.
-					// Removing at i shifts the next asteroid into slot i, and the loop then skips
-					// it until the next frame.
+					// Removing at i shifts the next asteroid into slot i, so i steps back to draw it.
 					Asteroid A=(Asteroid)AsteroidList[i];
 					if (A.IsActive==true) A.Kresli(g);
-					else AsteroidList.RemoveAt(i);
+					else AsteroidList.RemoveAt(i--);
 				}
 
 				if(Hrac1!=null && Hrac1.IsActive==true) {
@@ -546,8 +546,8 @@ namespace LunarDestroyer
 					bDuel=Zac.DuelZac;
 					iPocetAst=Zac.PocetAst;
 					Inicializuj();
-					Ltimer.Start();
 			}
+			Ltimer.Start();
 			// bZac becomes true even if the dialog is cancelled, so Paint switches from the title
 			// to the game scene.
 			bZac=true;
@@ -612,6 +612,7 @@ namespace LunarDestroyer
 			Ltimer.Stop();
 			Help pom=new Help();
 			pom.ShowDialog(this);
+			pom.Dispose();
 			Ltimer.Start();
 		}
 

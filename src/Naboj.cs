@@ -49,7 +49,8 @@ namespace LunarDestroyer
 		public void Kresli(Graphics _kresli)
 		{
 			if (bAktivny==false) return;
-			_kresli.FillEllipse(new SolidBrush(Farba),pPozicia.X, pPozicia.Y, iPriemer, iPriemer);
+			using (SolidBrush stetec=new SolidBrush(Farba))
+				_kresli.FillEllipse(stetec,pPozicia.X, pPozicia.Y, iPriemer, iPriemer);
 		}
 
         #region Properties
@@ -115,7 +116,7 @@ namespace LunarDestroyer
 				if(iVrateni<iMaxVrat)
 				{
 					if(bKolStop==true) pPozicia.X=_stvorecTest.Right-iPriemer;
-					else pPozicia.X=_stvorecTest.X+(_stvorecTest.Right-pPozicia.X);
+					else pPozicia.X=_stvorecTest.X+(pPozicia.X-_stvorecTest.Right);
 					iVrateni++;
 				}
 				//nechaj zniknut
@@ -144,7 +145,7 @@ namespace LunarDestroyer
 				{
 					//Sledovat Strelu
 					if(bKolStop==true) pPozicia.Y=_stvorecTest.Bottom-iPriemer;
-					else pPozicia.Y=_stvorecTest.Y+(_stvorecTest.Bottom-pPozicia.Y);
+					else pPozicia.Y=_stvorecTest.Y+(pPozicia.Y-_stvorecTest.Bottom);
 					iVrateni++;
 				}
 				//nechaj zniknut
@@ -197,7 +198,7 @@ namespace LunarDestroyer
 						for(int col=0;col<A.Width;++col)
 						{
 							//Rohy neodmasuj len pixel
-							if(mapStart[0]!=0 && mapStart[1]!=0 && mapStart[2]!=0)
+							if(mapStart[0]!=0 || mapStart[1]!=0 || mapStart[2]!=0)
 							{
 								// The bitmap must be unlocked before either return, or the next
 								// LockBits on it will fail.

@@ -282,7 +282,10 @@ namespace LunarDestroyer
 		private void chkDuel_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if(rad0.Checked || rad1.Checked)
+			{
 				chkDuel.Enabled = false;
+				chkDuel.Checked = false;
+			}
 			else
 				chkDuel.Enabled = true;
 			bDuelZac = chkDuel.Checked;

@@ -128,8 +128,8 @@ namespace LunarDestroyer
 					GraphicsUnit.Pixel);
 				if (bAkceleruje)
 				{
-					_kresli.FillEllipse (new SolidBrush (Color.Yellow), stvorec.Left + (stvorec.Width / 2) - 3, stvorec.Bottom, 5, 14);
-					_kresli.FillEllipse (new SolidBrush (Color.Red), stvorec.Left + (stvorec.Width / 2) - 2, stvorec.Bottom, 3, 6);
+					_kresli.FillEllipse (Brushes.Yellow, stvorec.Left + (stvorec.Width / 2) - 3, stvorec.Bottom, 5, 14);
+					_kresli.FillEllipse (Brushes.Red, stvorec.Left + (stvorec.Width / 2) - 2, stvorec.Bottom, 3, 6);
 					// The flame shows for one drawn frame per Akceleruj call, so holding thrust
 					// must call Akceleruj every frame.
 					bAkceleruje = false;
@@ -345,7 +345,7 @@ namespace LunarDestroyer
 					System.Drawing.Imaging.BitmapData bitDat2 = _bitmap.LockBits (priestorObrazka2, 
 						                                       System.Drawing.Imaging.ImageLockMode.ReadOnly, 
 						                                       System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-					// Both pointers advance by the stride of the first bitmap only.
+					// Each pointer advances by the stride of its own bitmap.
 					int stride = bitDat1.Stride;
 					IntPtr ptr1 = bitDat1.Scan0;
 					IntPtr ptr2 = bitDat2.Scan0;
@@ -353,15 +353,15 @@ namespace LunarDestroyer
 					byte* bptr2 = (byte*)(void*)ptr2;
 					// Padding at the end of each 24bpp row, skipped after each row.
 					int rozdiel = stride - (prienik.Width * 3);
+					int rozdiel2 = bitDat2.Stride - (prienik.Width * 3);
 					// teraz budeme prechadzat povodne obrazky 
 					for (int y = 0; y < prienik.Height; y++) 
 					{
 						for (int x = 0; x < prienik.Width; x++) 
 						{
-							// All three channels must be non-zero, so a pixel with any zero
-							// channel counts as empty.
-							if (bptr1[0] != 0 && bptr1[1] != 0 && bptr1[2] != 0 &&
-								bptr2[0] != 0 && bptr2[1] != 0 && bptr2[2] != 0) 
+							// Only a pixel with all three channels zero (black) counts as empty.
+							if ((bptr1[0] != 0 || bptr1[1] != 0 || bptr1[2] != 0) &&
+								(bptr2[0] != 0 || bptr2[1] != 0 || bptr2[2] != 0)) 
 							{
 								// The bits must be unlocked before returning, or the bitmaps stay
 								// locked for later use.
@@ -373,7 +373,7 @@ namespace LunarDestroyer
 							bptr2 = (byte*)(bptr2 + 3);
 						}
 						bptr1 = (byte*)(bptr1 + rozdiel);
-						bptr2 = (byte*)(bptr2 + rozdiel);
+						bptr2 = (byte*)(bptr2 + rozdiel2);
 					}
 					imgLod.UnlockBits (bitDat1);
 					_bitmap.UnlockBits (bitDat2);

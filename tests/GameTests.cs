@@ -185,9 +185,13 @@ namespace LunarDestroyer.Tests
 		{
 			using (LForm f = new LForm())
 			{
+				Dialog(() => Menu(f, 0, 0));
+				Assert.True(Casovac(f).Enabled);
 				Dialog(() => Menu(f, 0, 0), d =>
 				{
 					CheckBox duel = (CheckBox)Najdi(d, "chkDuel");
+					((RadioButton)Najdi(d, "rad3")).PerformClick();
+					duel.Checked = true;
 					foreach (int m in new[] { 0, 1, 2, 4, 3 })
 					{
 						((RadioButton)Najdi(d, "rad" + m)).PerformClick();
@@ -252,6 +256,11 @@ namespace LunarDestroyer.Tests
 					Krok(f);
 				}
 				Assert.False(strela.Aktivny);
+				for (int i = 0; i < 9; i++) Kluc(f, Keys.Right);
+				Kluc(f, Keys.L);
+				lod.Naboje[0].pPozicia = new Point(f.ClientSize.Width - 5, f.ClientSize.Height - 5);
+				Krok(f);
+				Assert.Equal(new Point(11, 11), lod.Naboje[0].pPozicia);
 			}
 		}
 
@@ -272,15 +281,23 @@ namespace LunarDestroyer.Tests
 				Assert.True(a.Exploduje);
 				Assert.False(lod.Naboje[0].Aktivny);
 				Assert.Equal(1, Daj<int>(f, "Skore1"));
+				Assert.Same(a.AsteroidImg, a.AsteroidImg);
+				Bitmap prvy = Daj<Bitmap>(a, "imgExplozia");
 				for (int i = 0; i < 16; i++)
 				{
 					Assert.True(a.IsActive);
 					Krok(f);
 				}
 				Assert.False(a.IsActive);
+				Assert.Throws<ArgumentException>(() => prvy.Width);
 				Assert.Same(a, asteroidy[0]);
 				Krok(f);
 				Assert.Empty(asteroidy);
+			}
+			using (Bitmap cerveny = new Bitmap(8, 8))
+			{
+				using (Graphics g = Graphics.FromImage(cerveny)) g.Clear(Color.Red);
+				Assert.True(new Naboj(2, 2, 0, 0, Color.Red).NarazilDo(new Rectangle(0, 0, 8, 8), cerveny));
 			}
 		}
 
