@@ -354,7 +354,6 @@ namespace LunarDestroyer
 			{
 				// Human ships move on their own momentum; other ships steer themselves through
 				// Prezi, using the asteroid list.
-				bool bH=Lod.Hrac();
 				if(Lod.Hrac()) Lod.Pohyb();
 				//Prezi
 				else Lod.Prezi(AsteroidList);
