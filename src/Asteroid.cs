@@ -152,7 +152,7 @@ namespace LunarDestroyer
 				if (bKolStop)
 					pPozicia.X = _stvorecTest.X;
 				else
-					pPozicia.X = _stvorecTest.Right - -pPozicia.X;
+					pPozicia.X = _stvorecTest.Right + pPozicia.X;
 				bSpat = false;
 			}
 			if (pPozicia.X > _stvorecTest.Right) // pravy okraj
@@ -168,7 +168,7 @@ namespace LunarDestroyer
 				if (bKolStop)
 					pPozicia.Y = _stvorecTest.Y;
 				else
-					pPozicia.Y = _stvorecTest.Bottom - -pPozicia.Y;
+					pPozicia.Y = _stvorecTest.Bottom + pPozicia.Y;
 				bSpat = false;
 			}
 			if (pPozicia.Y > _stvorecTest.Bottom) // dolny okraj

@@ -99,9 +99,9 @@ namespace LunarDestroyer
 				if(iVrateni<iMaxVrat)
 				{
 					// With bKolStop the shot is pinned to the edge. Otherwise it wraps around:
-					// X=-3 becomes Right-(-(-3)), which is Right-3.
+					// X=-3 becomes Right+(-3), which is Right-3.
 					if(bKolStop==true) pPozicia.X=_stvorecTest.X;
-					else pPozicia.X=_stvorecTest.Right - (-pPozicia.X);
+					else pPozicia.X=_stvorecTest.Right+pPozicia.X;
 					// Every edge crossing, bounce or wrap, uses up one of the iMaxVrat allowed
 					// crossings.
 					iVrateni++;
@@ -130,7 +130,7 @@ namespace LunarDestroyer
 				if(iVrateni<iMaxVrat)
 				{
 					if(bKolStop==true) pPozicia.Y=_stvorecTest.Y;
-					else pPozicia.Y=_stvorecTest.Bottom-(-pPozicia.Y);
+					else pPozicia.Y=_stvorecTest.Bottom+pPozicia.Y;
 					iVrateni++;
 				}
 				//nechaj zniknut

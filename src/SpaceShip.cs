@@ -225,8 +225,8 @@ namespace LunarDestroyer
 				// lavy okraj
 				if (pPozicia.X < _stvorecTest.X)
 				{
-					// Subtracting a negative adds: the new X is the right edge plus stvorec.X.
-					pPozicia.X = _stvorecTest.Right - -stvorec.X;
+					// The new X is the right edge plus stvorec.X.
+					pPozicia.X = _stvorecTest.Right + stvorec.X;
 					bSpat = false;
 				}
 				// pravy
@@ -238,7 +238,7 @@ namespace LunarDestroyer
 				// horny
 				if (pPozicia.Y < _stvorecTest.Y)
 				{
-					pPozicia.Y = _stvorecTest.Bottom - -stvorec.Y;
+					pPozicia.Y = _stvorecTest.Bottom + stvorec.Y;
 					bSpat = false;
 				}
 				// dolny
@@ -316,7 +316,7 @@ namespace LunarDestroyer
 				// outside the ship image.
 				return new Point (){
 					X = pPozicia.X + (imgLod.Width/2) + (int)((radius + 1) * Math.Sin(Math.PI * fRot / 180)),
-					Y = pPozicia.Y + (imgLod.Height/2) + -(int)((radius + 1) * Math.Cos (Math.PI * fRot / 180))
+					Y = pPozicia.Y + (imgLod.Height/2) - (int)((radius + 1) * Math.Cos (Math.PI * fRot / 180))
 				};
 			}
 
