@@ -311,7 +311,7 @@ namespace LunarDestroyer
 				// vrati bod na konci (predku lode)
 			{
 				// potrebujeme polomer OBDLZNIKA = pytagorova veta (polovica vysky ^ 2 + polovica sirky ^ 2)
-				int radius = (int)Math.Sqrt (Math.Pow((double)(imgLod.Height / 2), 2) + Math.Pow((double)(imgLod.Width / 2), 2));
+				int radius = (int)Math.Sqrt (Math.Pow(imgLod.Height / 2, 2) + Math.Pow(imgLod.Width / 2, 2));
 				// One pixel past the bounding radius along the heading, so a new shot starts
 				// outside the ship image.
 				return new Point (){
@@ -369,11 +369,11 @@ namespace LunarDestroyer
 								_bitmap.UnlockBits (bitDat2);
 								return true;
 							}
-							bptr1 = (byte*)(bptr1 + 3);
-							bptr2 = (byte*)(bptr2 + 3);
+							bptr1 = bptr1 + 3;
+							bptr2 = bptr2 + 3;
 						}
-						bptr1 = (byte*)(bptr1 + rozdiel);
-						bptr2 = (byte*)(bptr2 + rozdiel2);
+						bptr1 = bptr1 + rozdiel;
+						bptr2 = bptr2 + rozdiel2;
 					}
 					imgLod.UnlockBits (bitDat1);
 					_bitmap.UnlockBits (bitDat2);
