@@ -191,7 +191,7 @@ namespace LunarDestroyer
 					//Najdi miesto v rade
 					byte* mapStart=(byte*)(void*)Scan0;
 					//Kolko bajtov v rade preskoc
-					int copSkoc=stride-A.Width*3;
+					int rozdiel=stride-A.Width*3;
 					//Zisti kolko premennych je v rade
 					for(int row=0;row<A.Height;++row)
 					{
@@ -209,7 +209,7 @@ namespace LunarDestroyer
 							mapStart+=3;
 						}
 						//Preskoc bydlo na konci rady 
-						mapStart+=copSkoc;
+						mapStart+=rozdiel;
 					}
 				}
 				//unlock bit

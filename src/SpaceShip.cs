@@ -263,15 +263,15 @@ namespace LunarDestroyer
 								float fSkutSmer;
 								// The muzzle speed adds to the ship's own velocity as a vector,
 								// the same as in Akceleruj.
-								double x_mlad = iRychlStrely * Math.Sin(Math.PI * fRot / 180);
-								double y_mlad = -1 * iRychlStrely * Math.Cos (Math.PI * fRot / 180);
+								double x_strely = iRychlStrely * Math.Sin(Math.PI * fRot / 180);
+								double y_strely = -1 * iRychlStrely * Math.Cos (Math.PI * fRot / 180);
 								// predchadzajuca rychlost premietnuta do x,y
 								double x_rych = dRychlost * Math.Sin (Math.PI * fSmer / 180);
 								double y_rych = -1 * dRychlost * Math.Cos (Math.PI * fSmer / 180);
 								// sucet rychlosti
-								double x_ = x_rych + x_mlad;
-								double y_ = y_rych + y_mlad;
-								double iSkutRych = Math.Sqrt(x_ * x_ + y_ * y_);
+								double x_ = x_rych + x_strely;
+								double y_ = y_rych + y_strely;
+								double dSkutRych = Math.Sqrt(x_ * x_ + y_ * y_);
 								// teraz premietnutie do bodu a tangens / arkus tangens == uhol v stupnoch
 								if (x_==0)
 									fSkutSmer = 0;
@@ -286,7 +286,7 @@ namespace LunarDestroyer
 								// vytvor nabo j
 								Naboje[i] = new Naboj (Predok().X,
 									Predok().Y,
-									(int)iSkutRych,
+									(int)dSkutRych,
 									fSkutSmer,
 									Farba);
 							}
