@@ -33,7 +33,7 @@ namespace LunarDestroyer
 			qFronta = new Queue ();
 			if (imgLod == null)
 				imgLod = (Bitmap) Image.FromFile("Ship.gif"); // obrazok lode
-			imgLod.MakeTransparent (Color.Black); // priesvitnost　obrazka
+			imgLod.MakeTransparent (Color.Black); // priesvitnost obrazka
 		}
 		
 		public override bool Hrac ()

@@ -28,7 +28,7 @@ namespace LunarDestroyer
 			if (imgLod == null)
 				imgLod = (Bitmap) Image.FromFile("Ship.gif"); // obrazok lode
 			// Black pixels turn transparent for drawing; NarazilDo also treats black as empty.
-			imgLod.MakeTransparent (Color.Black); // priesvitnost　obrazka
+			imgLod.MakeTransparent (Color.Black); // priesvitnost obrazka
 		}
 		
 		#endregion

@@ -50,7 +50,7 @@ namespace LunarDestroyer
 				// a missing Ship.gif throws here.
 				if (imgLod == null)
 					imgLod = (Bitmap) Image.FromFile("Ship.gif"); // obrazok lode
-				imgLod.MakeTransparent (Color.Black); // priesvitnost　obrazka
+				imgLod.MakeTransparent (Color.Black); // priesvitnost obrazka
 			}
 		
 			public SpaceShip()
