@@ -5,7 +5,7 @@ using System.Drawing.Imaging;
 namespace LunarDestroyer
 {
 	///<summary>
-	//Strela vo scene
+	///Strela vo scene
 	///</summary>
 	public class Naboj
 	{

@@ -283,7 +283,7 @@ namespace LunarDestroyer
 									fSkutSmer = (float)(Math.Atan (-x_ / y_) * (180/Math.PI) + 180 );
 								else 
 									fSkutSmer = (float)(Math.Atan (-y_ / -x_) * (180/Math.PI) + 270 );
-								// vytvor nabo j
+								// vytvor naboj
 								Naboje[i] = new Naboj (Predok().X,
 									Predok().Y,
 									(int)dSkutRych,
